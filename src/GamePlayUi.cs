@@ -83,10 +83,11 @@ public class GamePlayUi : MonoBehaviour {
 				WaterBarInner.fillAmount -= 0.001f;
 			}
 			if (WaterBarInner.fillAmount <= 0.01f) {
-				// Raising the fill past the threshold stops LevelFail from being called every
-				// frame.
+				// Raising the fill past the threshold and stopping the flow keep LevelFail from
+				// being called every frame.
 				WaterBarInner.fillAmount = 0.011f;
 				WaterParticle.Stop ();
+				can = true;
 				LevelFail ();
 			}
 		}

@@ -45,7 +45,7 @@ public class TimeManager : MonoBehaviour {
 			Seconds = 59;
 		} else if (Seconds < 0 && Minute == 0) {
 			FindObjectOfType<GamePlayUi>().LevelFail ();
-
+			enabled = false;
 		}
 
 		// Seconds below 10 get a leading zero. Minutes always get a "0" prefix, which holds only
