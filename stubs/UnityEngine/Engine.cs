@@ -18,9 +18,9 @@ namespace UnityEngine {
 			return Engine.Active ().SelectMany (g => g.components).OfType<T> ().FirstOrDefault ();
 		}
 
-		public static void Destroy (Object o) { Engine.Destroy (o as GameObject ?? ((Component) o).gameObject); }
+		public static void Destroy (Object o) { Engine.Destroy ((GameObject) o); }
 
-		public static void DontDestroyOnLoad (Object o) { (o as GameObject ?? ((Component) o).gameObject).kept = true; }
+		public static void DontDestroyOnLoad (Object o) { ((GameObject) o).kept = true; }
 	}
 
 	public class GameObject : Object {
