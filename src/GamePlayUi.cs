@@ -83,11 +83,12 @@ public class GamePlayUi : MonoBehaviour {
 				WaterBarInner.fillAmount -= 0.001f;
 			}
 			if (WaterBarInner.fillAmount <= 0.01f) {
-				// Raising the fill past the threshold and stopping the flow keep LevelFail from
-				// being called every frame.
+				// Raising the fill past the threshold, stopping the flow and hiding the button keep
+				// LevelFail from being called again.
 				WaterBarInner.fillAmount = 0.011f;
 				WaterParticle.Stop ();
 				can = true;
+				WaterButton.gameObject.SetActive (false);
 				LevelFail ();
 			}
 		}

@@ -45,12 +45,13 @@ public class TimeManager : MonoBehaviour {
 			Seconds = 59;
 		} else if (Seconds < 0 && Minute == 0) {
 			FindObjectOfType<GamePlayUi>().LevelFail ();
+			Seconds = 0;
 			enabled = false;
 		}
 
-		// Seconds below 10 get a leading zero. Minutes always get a "0" prefix, which holds only
-		// for single-digit minutes.
-		if (Seconds < 10) {
+		// Seconds that round below 10 get a leading zero. Minutes always get a "0" prefix, which
+		// holds only for single-digit minutes.
+		if (Seconds < 9.5f) {
 			FindObjectOfType<GamePlayUi>().TimerText.text = "0" + Minute + " : 0" + Seconds.ToString("F0");
 		} else {
 			FindObjectOfType<GamePlayUi>().TimerText.text = "0" + Minute + " : " + Seconds.ToString("F0");

@@ -132,7 +132,7 @@ public class LevelTests {
 	[Fact]
 	public void AnEmptyTankFailsTheLevelOnce () {
 		var game = Level (4);
-		var output = game.Run ("press Ok", "press WaterButton", "wait 20");
+		var output = game.Run ("press Ok", "press WaterButton", "wait 20", "release WaterButton", "press WaterButton", "wait 1");
 		Assert.Equal (1, Count (output, "sound LevelFail"));
 		Assert.True (Shown ("LevelFailImage"));
 		Assert.False (GameObject.Find ("WaterParticle").GetComponent<ParticleSystem> ().isPlaying);
