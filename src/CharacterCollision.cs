@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class CharacterCollision : MonoBehaviour {
-	private bool x;
+	private bool immune;
 	// Use this for initialization
 	void Start () {
 		
@@ -17,12 +17,12 @@ public class CharacterCollision : MonoBehaviour {
 	{
 		// The flag gives three seconds of immunity after a zombie hit, so contact costs at most 10
 		// health per three seconds.
-		if(col.gameObject.tag == "Flesh" && !x)
+		if(col.gameObject.tag == "Flesh" && !immune)
 		{
-			x = true;
+			immune = true;
 			FindObjectOfType<GamePlayManager> ().PlayerHealth -= 10;
 			yield return new WaitForSeconds (3.0f);
-			x = false;
+			immune = false;
 		}
 	}
 }

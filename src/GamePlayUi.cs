@@ -30,7 +30,7 @@ public class GamePlayUi : MonoBehaviour {
 	public Image TimerImage;
 	public Image WaterBar;
 	public Image WaterBarInner;
-	bool can = true;
+	bool waterOff = true;
 
 	public Image HealthImage;
 
@@ -76,7 +76,7 @@ public class GamePlayUi : MonoBehaviour {
 
 		if (PlayerPrefs.GetInt ("LevelSelected") == 4) {
 			WaterBar.gameObject.SetActive (true);
-			if (!can) {
+			if (!waterOff) {
 				
 				// While water flows the tank drains 0.001 per frame. A full bar lasts 1000 frames,
 				// about 17 seconds at 60 fps.
@@ -87,7 +87,7 @@ public class GamePlayUi : MonoBehaviour {
 				// LevelFail from being called again.
 				WaterBarInner.fillAmount = 0.011f;
 				WaterParticle.Stop ();
-				can = true;
+				waterOff = true;
 				WaterButton.gameObject.SetActive (false);
 				LevelFail ();
 			}
@@ -200,12 +200,12 @@ public class GamePlayUi : MonoBehaviour {
 		SoundManager.instance.OnButtonPressedSound ();
 		WaterParticle.Play ();
 		// Update drains the tank only while this is false.
-		can = false;
+		waterOff = false;
 	}
 	public void WaterReleased()
 	{
 		WaterParticle.Stop ();
-		can = true;
+		waterOff = true;
 	}
 
 
