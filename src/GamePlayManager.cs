@@ -48,7 +48,7 @@ public class GamePlayManager : MonoBehaviour {
 			// because FindObjectOfType skips inactive objects. It is then disabled until the car
 			// is entered.
 			RccCamera = FindObjectOfType<RCC_Camera> ().gameObject;
-			RccCamera.gameObject.SetActive (false);
+			RccCamera.SetActive (false);
 			TPC_Controls.SetActive (true);
 			Rcc_Controls.SetActive (false);
 
@@ -61,7 +61,7 @@ public class GamePlayManager : MonoBehaviour {
 			Levels [PlayerPrefs.GetInt ("LevelSelected") - 1].SetActive (true);//Enabling the level
 			RccCamera = FindObjectOfType<RCC_Camera> ().gameObject;
 			// Looked up before being disabled, since FindWithTag does not return inactive objects.
-			RevolvingCamera = GameObject.FindWithTag ("RevolvingCamera").gameObject;
+			RevolvingCamera = GameObject.FindWithTag ("RevolvingCamera");
 			RevolvingCamera.SetActive (false);
 			// Driving controls stay hidden for the first five seconds of level 2.
 			yield return new WaitForSeconds (5);
@@ -102,7 +102,7 @@ public class GamePlayManager : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("LevelSelected") != 2 && PlayerPrefs.GetInt ("LevelSelected") != 1) { 
 
 			RccCamera = FindObjectOfType<RCC_Camera> ().gameObject;
-			RevolvingCamera = GameObject.FindWithTag ("RevolvingCamera").gameObject;
+			RevolvingCamera = GameObject.FindWithTag ("RevolvingCamera");
 			RevolvingCamera.SetActive (false);
 		}
 	}

@@ -46,7 +46,7 @@ public class GamePlayUi : MonoBehaviour {
 
 		ObjectiveImage.gameObject.SetActive (true);
 		// ObjectiveTexts is indexed by level number minus one.
-		ObjectiveText.text = ObjectiveTexts [PlayerPrefs.GetInt ("LevelSelected") - 1].ToString ();
+		ObjectiveText.text = ObjectiveTexts [PlayerPrefs.GetInt ("LevelSelected") - 1];
 		// Play is held almost frozen while the objective popup shows, until OkPressed restores
 		// normal speed.
 		Time.timeScale = 0.000001f;
@@ -218,14 +218,14 @@ public class GamePlayUi : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("LevelSelected") == 1) {
 			FindObjectOfType<GamePlayManager> ().TpcObject.SetActive (false);
 			FindObjectOfType<GamePlayManager> ().RccCamera.SetActive (true);
-			FindObjectOfType<GamePlayManager> ().Lvl1_Car_Without_RCC.gameObject.SetActive (false);
-			FindObjectOfType<GamePlayManager> ().Lvl1_Car_with_RCC.gameObject.SetActive (true);
+			FindObjectOfType<GamePlayManager> ().Lvl1_Car_Without_RCC.SetActive (false);
+			FindObjectOfType<GamePlayManager> ().Lvl1_Car_with_RCC.SetActive (true);
 			// This must follow enabling the drivable car, since FindObjectOfType only finds active
 			// objects.
-			FindObjectOfType<GamePlayManager> ().RccCamera.GetComponent<RCC_Camera> ().playerCar = FindObjectOfType<RCC_CarControllerV3> ().gameObject.transform;
+			FindObjectOfType<GamePlayManager> ().RccCamera.GetComponent<RCC_Camera> ().playerCar = FindObjectOfType<RCC_CarControllerV3> ().transform;
 
-			FindObjectOfType<GamePlayManager> ().TPC_Controls.gameObject.SetActive (false);
-			FindObjectOfType<GamePlayManager> ().Rcc_Controls.gameObject.SetActive (true);
+			FindObjectOfType<GamePlayManager> ().TPC_Controls.SetActive (false);
+			FindObjectOfType<GamePlayManager> ().Rcc_Controls.SetActive (true);
 
 			// Switches the waypoint marker from the car to the next target.
 			FindObjectOfType<PointsHighlighted> ().Points [0].SetActive (false);

@@ -38,7 +38,7 @@ public class TimeManager : MonoBehaviour {
 		Seconds = Seconds - Time.deltaTime;
 		// When seconds run out, a minute is taken and seconds restart at 59. Level 3 lasts 59+59 =
 		// 118 s. Levels 6 and 7 last 30+59+59 = 148 s.
-		if (Seconds <= 0.0f & Minute > 0) {
+		if (Seconds <= 0.0f && Minute > 0) {
 			Minute--;
 			Seconds = 59;
 		} else if (Seconds == 0 && Minute > 0) {

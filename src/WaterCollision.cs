@@ -20,7 +20,7 @@ public class WaterCollision : MonoBehaviour {
 			ps.GetComponent<ParticleSystem> ().startLifetime -= 0.05f;
 			if (ps.GetComponent<ParticleSystem> ().startLifetime < 0.06f) {
 				ps.GetComponent<ParticleSystem> ().startLifetime = 0.061f;
-				ps.gameObject.SetActive (false);
+				ps.SetActive (false);
 				FindObjectOfType<GamePlayManager> ().FireParticleCount++;
 			}
 		
